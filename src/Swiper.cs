@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// Rotates the camera by touch drag; vertical drag tilts around z, horizontal drag turns around y.
+/// </summary>
+public class Swiper : MonoBehaviour
+{
+    Touch initTouch = new Touch();
+    float rotz;
+    float roty;
+    public float rotSpeed = 0.5f;
+    Vector3 originRot;
+    public float dir = -1;
+    public GameObject cam;
+
+    void Start()
+    {
+        originRot = cam.transform.eulerAngles;
+        rotz = originRot.z;
+        roty = originRot.y;
+    }
+
+    void FixedUpdate()
+    {
+        foreach (Touch touch in Input.touches)
+        {
+            if (touch.phase == TouchPhase.Began)
+            {
+                initTouch = touch;
+            }
+            else if (touch.phase == TouchPhase.Moved)
+            {
+                // Deltas are measured from the touch start, not the last frame, so holding a drag
+                // still keeps rotating.
+                float deltaX = initTouch.position.x - touch.position.x;
+                float deltaY = initTouch.position.y - touch.position.y;
+                rotz -= (deltaY * Time.deltaTime) * rotSpeed * dir;
+                roty += (deltaX * Time.deltaTime) * rotSpeed * dir;
+                // Tilt is clamped to plus or minus 20 degrees, while y turns without limit; x is
+                // always forced to 0.
+                rotz = Mathf.Clamp(rotz, -20, 20);
+                cam.transform.eulerAngles = new Vector3(0, roty, rotz);
+            }
+            else if (touch.phase == TouchPhase.Ended)
+            {
+                initTouch = new Touch();
+            }
+        }
+    }
+}
