@@ -55,7 +55,7 @@ public static class Scenes
             spots[i] = new GameObject("ParkingSpot" + (i + 1));
             spots[i].tag = "Parking";
             spots[i].AddComponent<BoxCollider>().size = new Vector3(4, 0.1f, 6);
-            spots[i].transform.position = new Vector3(0, 0.05f, 40 * (i + 1));
+            spots[i].transform.position = new Vector3(20 * i, 0.05f, 40 * (i + 1));
             spots[i].SetActive(i == 0);
         }
         var uiObject = new GameObject("InGameUI");

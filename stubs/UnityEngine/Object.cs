@@ -172,11 +172,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// World position and Euler rotation in degrees, applied Z, then X, then Y, as Unity does.
+    /// A position that follows the parent's, and Euler angles in degrees, applied Z, then X, then Y,
+    /// as Unity does.
     /// </summary>
     public class Transform : Component
     {
-        public Vector3 position, eulerAngles;
+        public Vector3 eulerAngles;
+        Vector3 localPosition;
         Transform parentTransform;
         readonly List<Transform> children = new List<Transform>();
 
@@ -188,6 +190,12 @@ namespace UnityEngine
                 parentTransform = value;
                 value.children.Add(this);
             }
+        }
+
+        public Vector3 position
+        {
+            get { return parentTransform is null ? localPosition : parentTransform.position + localPosition; }
+            set { localPosition = parentTransform is null ? value : value - parentTransform.position; }
         }
 
         public Quaternion rotation
