@@ -283,7 +283,7 @@ public class InGameUI : MonoBehaviour
     /// not paused and not over.
     /// </summary>
     void Update() {
-        LevelScore.text = scoreCounter.ToString();
+        LevelScore.text = Score.ToString();
         if (!isGameOver && !isGamePaused && isGameStart) {
             TotalGameTime -= Time.deltaTime;
             TimeTaken += Time.deltaTime;
