@@ -78,7 +78,7 @@ public static class Program
             var m = script.GetType().GetMethod(method);
             if (m != null && m.DeclaringType == script.GetType())
             {
-                if (script is LevelSelection selection && !selection.levels[(int)args[0] - 3].interactable)
+                if (script is LevelSelection selection && args.Length > 0 && !selection.levels[(int)args[0] - 3].interactable)
                 {
                     Console.WriteLine("that level is locked");
                     return;
