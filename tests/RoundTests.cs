@@ -47,7 +47,7 @@ public class RoundTests
         Game.Frames(2);
         Assert.True(ui.timeupAnim.GetBool("Exit"));
         Assert.False(Game.Player.GetComponent<RCCCarControllerV2>().engineSoundOn.enabled);
-        Game.Frames(120);
+        Game.Frames(121);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(1, GameManager.Instance.adcount);
     }

@@ -38,6 +38,7 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
+            clock += Time.deltaTime;
             Each("Start");
             Each("FixedUpdate");
             var now = new HashSet<(Collider, Collider)>();
@@ -60,7 +61,6 @@ namespace UnityEngine
             }
             touching = now;
             Each("Update");
-            clock += Time.deltaTime;
             foreach (var call in invokes.ToArray())
             {
                 if (call.due <= clock && invokes.Remove(call) && !call.target.destroyed)
