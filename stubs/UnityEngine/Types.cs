@@ -70,13 +70,14 @@ namespace UnityEngine
         internal Vector3 euler;
     }
 
+    /// <summary>
+    /// Nothing is drawn, so a colour carries no value.
+    /// </summary>
     public struct Color
     {
-        public float r, g, b, a;
-
         public static Color green
         {
-            get { return new Color { g = 1, a = 1 }; }
+            get { return new Color(); }
         }
     }
 
