@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Plays the host: starts the game, then reads the player's commands, one a line, and runs a frame
