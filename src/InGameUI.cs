@@ -363,8 +363,8 @@ public class InGameUI : MonoBehaviour
 
     }
     /// <summary>
-    /// Pause waits two seconds before freezing time, like the end dialogs; BtnResume sets timeScale
-    /// back to 1 right away.
+    /// Pause waits two seconds before freezing time, like the end dialogs; BtnResume cancels that
+    /// wait and sets timeScale back to 1 right away.
     /// </summary>
     public void BtnPause() {
         if (!isGameOver && !isGamePaused && isGameStart) {
@@ -386,6 +386,7 @@ public class InGameUI : MonoBehaviour
         GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().engineSoundOn.enabled = true;
         isGamePaused = false;
         isGameStart = true;
+        CancelInvoke("TimeScaleZero");
         Time.timeScale = 1;
         DeActiveAll(true);
     }

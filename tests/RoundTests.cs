@@ -99,6 +99,11 @@ public class RoundTests
         Assert.Equal(1, Time.timeScale);
         Assert.True(InGameUI.isGameStart && ui.UIExtras[0].activeSelf && Game.Player.GetComponent<RCCCarControllerV2>().engineSoundOn.enabled);
         Assert.False(ui.Pauseanim.GetBool("Exit"));
+        ui.BtnPause();
+        Game.Frames(60);
+        ui.BtnResume();
+        Game.Frames(90);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

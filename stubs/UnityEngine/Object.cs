@@ -169,6 +169,11 @@ namespace UnityEngine
         {
             Engine.invokes.Add((this, methodName, Engine.clock + time));
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(call => ReferenceEquals(call.target, this) && call.method == methodName);
+        }
     }
 
     /// <summary>
