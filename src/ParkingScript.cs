@@ -52,8 +52,8 @@ public class ParkingScript : MonoBehaviour {
                 if (parkslider.GetComponent<Slider>().value == 0)
                 {
                     carcanvas.SetActive(false);
-                    // chk ensures the parking score is given once, even though this branch runs
-                    // every frame the slider stays at 0.
+                    // chk ensures the parking score is given once a spot, even though this branch
+                    // runs every frame the slider stays at 0; ObjectiveOK clears it for the next spot.
                     if (!chk)
                     {
                         GameObject.FindGameObjectWithTag("GameUI").GetComponent<InGameUI>().ParkScore();
@@ -116,6 +116,7 @@ public class ParkingScript : MonoBehaviour {
         anim.SetBool("NoExit", true);
         GetComponent<Rigidbody>().isKinematic = false;
         Destroy(parking);
+        chk = false;
     }
 
        public void OnTriggerEnter(Collider other)

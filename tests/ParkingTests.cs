@@ -39,6 +39,7 @@ public class ParkingTests
         Assert.False(ui.sucessDiaAnim.GetBool("Exit"));
         Game.Frames(2);
         Assert.True(ui.sucessDiaAnim.GetBool("Exit"));
+        Assert.Equal(2000, ui.Score);
     }
 
     [Fact]
