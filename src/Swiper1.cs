@@ -20,9 +20,14 @@ public class Swiper1 : MonoBehaviour
         originRot = cam.transform.eulerAngles;
         rotz = originRot.z;
         roty = originRot.y;
+        // eulerAngles reads a small negative tilt as near 360; back to -180..180 before the clamp.
+        if (rotz > 180)
+        {
+            rotz -= 360;
+        }
     }
 
-    void FixedUpdate()
+    void Update()
     {
         foreach (Touch touch in Input.touches)
         {
