@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.CodeDom.Compiler;
 
 /// <summary>
 /// Unlocks level buttons up to the saved progress, capped at totalLevels.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using System.CodeDom.Compiler;
-using UnityEngine.UI;
 
 /// <summary>
 /// Same touch drag camera rotation as Swiper.
