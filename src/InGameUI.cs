@@ -299,8 +299,8 @@ public class InGameUI : MonoBehaviour
         }
     }
     public void DeActiveAll(bool isActive) {
-        foreach (GameObject Exta in UIExtras) {
-            Exta.SetActive(isActive);
+        foreach (GameObject extra in UIExtras) {
+            extra.SetActive(isActive);
         }
     }
 

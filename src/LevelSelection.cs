@@ -47,11 +47,11 @@ public class LevelSelection : MonoBehaviour
     {
 
     }
-    public void OpenLevel(int a)
+    public void OpenLevel(int level)
     {
         aud.PlayOneShot(clp);
         loading.SetActive(true);
-        PlayerPrefs.SetInt("Level", a);
+        PlayerPrefs.SetInt("Level", level);
         ShowAds.Instance.InitializeAdmobInterstitial();
        // The gameplay scene must directly follow this one in the build order.
        Application.LoadLevel(Application.loadedLevel+1);
