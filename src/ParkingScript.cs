@@ -29,16 +29,14 @@ public class ParkingScript : MonoBehaviour {
       
         if (GameObject.FindGameObjectWithTag("Parking") != null)
         {
-            Vector3 fwd = transform.TransformDirection(Vector3.forward);
             parkingarea = GameObject.FindGameObjectWithTag("Parking");
-             Vector3 toOther = parkingarea.transform.position - transform.position;
         }
-        Vector3 fwd1 = transform.TransformDirection(Vector3.up);
-        Debug.DrawRay(new Vector3(transform.position.x, transform.position.y - 1f, transform.position.z), -fwd1*2, Color.green);
+        Vector3 up = transform.TransformDirection(Vector3.up);
+        Debug.DrawRay(new Vector3(transform.position.x, transform.position.y - 1f, transform.position.z), -up*2, Color.green);
         
         // The ray starts one unit below the car and reaches two units down, so only ground
         // directly beneath counts.
-        if (Physics.Raycast(new Vector3(transform.position.x, transform.position.y - 1f, transform.position.z), -fwd1, out hit, 2))
+        if (Physics.Raycast(new Vector3(transform.position.x, transform.position.y - 1f, transform.position.z), -up, out hit, 2))
         {
 
             if (hit.collider.tag == "Parking")

@@ -15,11 +15,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 forward
-        {
-            get { return new Vector3(0, 0, 1); }
-        }
-
         public static Vector3 up
         {
             get { return new Vector3(0, 1, 0); }
