@@ -29,8 +29,8 @@ public static class Scenes
             var selection = new GameObject("LevelSelection").AddComponent<LevelSelection>();
             selection.loading = Hidden("Loading");
             selection.totalLevels = 12;
-            selection.levels = new Button[12];
-            for (int i = 0; i < 12; i++)
+            selection.levels = new Button[selection.totalLevels];
+            for (int i = 0; i < selection.levels.Length; i++)
             {
                 selection.levels[i] = new GameObject("Level" + (i + 1)).AddComponent<Button>();
                 selection.levels[i].interactable = false;
@@ -64,7 +64,7 @@ public static class Scenes
         ui.aud = uiObject.AddComponent<AudioSource>();
         ui.Leveltexts = new GameObject[12];
         ui.Levelsdata = new GameObject[12];
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < ui.Levelsdata.Length; i++)
         {
             ui.Leveltexts[i] = Hidden("LevelText" + (i + 3));
             ui.Levelsdata[i] = Hidden("LevelData" + (i + 3));
@@ -74,7 +74,7 @@ public static class Scenes
             bonus.transform.position = new Vector3(0, 1.5f, 20);
         }
         ui.spawns = new Transform[24];
-        for (int i = 0; i < 24; i++)
+        for (int i = 0; i < ui.spawns.Length; i++)
         {
             ui.spawns[i] = new GameObject("Spawn" + i).transform;
             ui.spawns[i].position = new Vector3(10 * i, 1.5f, 0);
@@ -116,7 +116,7 @@ public static class Scenes
         parking.parkslider.SetActive(false);
         var slider = parking.parkslider.AddComponent<Slider>();
         slider.maxValue = 100;
-        slider.value = 100;
+        slider.value = slider.maxValue;
         parking.anim = objective;
         parking.parkings = spots;
         Child("Arrow", car).AddComponent<LookAtTarget>();
